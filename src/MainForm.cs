@@ -702,7 +702,6 @@ namespace OrderMemory{
                 this.OutputLabel[i].Text = "";
                 if (this.place[i] == index){
                     this.place[i] = -1;
-                    break;
                 }
             }
             // This must run after the loop above. If the selected monster is clicked onto its own

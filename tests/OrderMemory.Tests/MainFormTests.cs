@@ -152,6 +152,24 @@ namespace OrderMemory.Tests
         }
 
         [Fact]
+        public void Place_OnTakenCell_TakesItsPlaceAndLeavesNoStaleRow()
+        {
+            Start("A\tキラーマシン\t13", "B\tキラーマシン\t13", "C\tホイミスライム\t20");
+            Place(0, 23);
+            Place(1, 17);
+            Place(2, 31);
+            Assert.Equal(new[] { "A", "B", "C" }, Column("OutputLabel", 3));
+
+            Place(2, 23);
+
+            Assert.Same(Species(3), Cell(23));
+            Assert.Same(Field<Bitmap>("WhiteMap"), Cell(31));
+            Assert.Equal(new[] { "C", "B", "" }, Column("OutputLabel", 3));
+            Raise(Field<TabPage>("orderTab"), "DoubleClick");
+            Assert.Equal(new[] { "ホイミスライムLV20", "キラーマシンLV13", "" }, Column("OutputLabel", 3));
+        }
+
+        [Fact]
         public void Place_SpeciesOutsideTheList_ShowsGray()
         {
             Start("A\tスライム\t5", "B\tその他\t5");
