@@ -487,8 +487,9 @@ namespace OrderMemory{
                 for (int i = 0; i < registered + 3; i++){
                     // チェックボックスがチェックされていて かつ どれかのTextboxが空なら空データ(null)
                     if (cb[i].Checked){
-                        // A ticked row with any empty field counts as an empty slot.
-                        if (nameTextbox[i].Text == "" || typeCombobox[i].Text == "" || lvCombobox[i].Text == ""){
+                        // A ticked row with any empty field, or a level that is not a whole number,
+                        // counts as an empty slot.
+                        if (nameTextbox[i].Text == "" || typeCombobox[i].Text == "" || !int.TryParse(lvCombobox[i].Text, out int level)){
                             this.allnames[i] = null;
                             this.typenames[i] = null;
                             this.lv[i] = -1;
@@ -497,9 +498,7 @@ namespace OrderMemory{
                         else{
                             this.allnames[i] = nameTextbox[i].Text;
                             this.typenames[i] = typeCombobox[i].Text;
-                            // int.Parse throws on a level that is not a whole number, because the
-                            // combo box text can be typed freely.
-                            this.lv[i] = int.Parse(lvCombobox[i].Text);
+                            this.lv[i] = level;
 
                             this.id[i] = this.NamesToID(this.typenames[i]);
                         }
@@ -546,6 +545,7 @@ namespace OrderMemory{
                         this.InputLabel[i].Font = new System.Drawing.Font("メイリオ", 8f, System.Drawing.FontStyle.Regular);
                         this.InputLabel[i].Text = typenames[i] + "LV" + lv[i];
                         this.InputLabel[i].BackColor = System.Drawing.Color.CornflowerBlue;
+                        this.InputLabel[i].Click -= new EventHandler(this.Input_Click);
                         this.InputLabel[i].Click += new EventHandler(this.Input_Click);
                     }
                     else {
@@ -562,6 +562,7 @@ namespace OrderMemory{
                     this.InputLabel[i].Font = new System.Drawing.Font("メイリオ", 15f, System.Drawing.FontStyle.Regular);
                     this.InputLabel[i].Text = this.allnames[i];
                     this.InputLabel[i].BackColor = System.Drawing.Color.CornflowerBlue;
+                    this.InputLabel[i].Click -= new EventHandler(this.Input_Click);
                     this.InputLabel[i].Click += new EventHandler(this.Input_Click);
                 }
                 else {
@@ -586,8 +587,9 @@ namespace OrderMemory{
                     if (this.allnames[i] != null){
                         this.InputLabel[i].Font = new System.Drawing.Font("メイリオ", 8f, System.Drawing.FontStyle.Regular);
                         this.InputLabel[i].Text = typenames[i] + "LV" + lv[i];
-                        this.OutputLabel[i].Font = new System.Drawing.Font("メイリオ", 8f, System.Drawing.FontStyle.Regular);
                     }
+                    // Output rows are list positions, not slots, so every row gets the font.
+                    this.OutputLabel[i].Font = new System.Drawing.Font("メイリオ", 8f, System.Drawing.FontStyle.Regular);
                 }
                 // 適切な順番を表示する
                 int history = 0;
@@ -609,8 +611,8 @@ namespace OrderMemory{
                     if (this.allnames[i] != null){
                         this.InputLabel[i].Font = new System.Drawing.Font("メイリオ", 15f, System.Drawing.FontStyle.Regular);
                         this.InputLabel[i].Text = this.allnames[i];
-                        this.OutputLabel[i].Font = new System.Drawing.Font("メイリオ", 11f, System.Drawing.FontStyle.Regular);
                     }
+                    this.OutputLabel[i].Font = new System.Drawing.Font("メイリオ", 11f, System.Drawing.FontStyle.Regular);
                 }
 
                 int history = 0;

@@ -266,20 +266,22 @@ namespace OrderMemory.Tests
         }
 
         [Fact]
-        public void Settings_TickedRowWithEmptyFieldOrUntickedRow_BecomesEmptySlot()
+        public void Settings_TickedRowWithEmptyFieldOrBadLevelOrUntickedRow_BecomesEmptySlot()
         {
-            Start("A\tキラーマシン\t13", "B\tホイミスライム\t20", "C\tおばけキノコ\t13");
+            Start("A\tキラーマシン\t13", "B\tホイミスライム\t20", "C\tおばけキノコ\t13", "D\tきとうし\t5");
             TabControl tabs = Field<TabControl>("tbC");
 
             tabs.SelectedIndex = 1;
             Field<ComboBox[]>("lvCombobox")[0].Text = "";
             Field<CheckBox[]>("cb")[2].Checked = false;
+            Field<ComboBox[]>("lvCombobox")[3].Text = "abc";
             tabs.SelectedIndex = 0;
 
-            Assert.Equal(new[] { "", "B", "" }, Column("InputLabel", 3));
+            Assert.Equal(new[] { "", "B", "", "" }, Column("InputLabel", 4));
             CheckBox[] turn = Field<CheckBox[]>("chk");
             Assert.False(turn[0].Visible);
             Assert.False(turn[2].Visible);
+            Assert.False(turn[3].Visible);
             Assert.Equal(new[] { "B\tホイミスライム\t20" }, File.ReadAllLines(NameList, Encoding.UTF8));
         }
     }
