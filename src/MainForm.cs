@@ -511,7 +511,7 @@ namespace OrderMemory{
                 }
 
                 // 仲間モンスターの情報を反映
-                stm();
+                ShowMonsters();
 
                 // ファイルへの書き込み
                 StreamWriter sw = new StreamWriter("./namelist.txt", false, System.Text.Encoding.GetEncoding("utf-8"));
@@ -526,7 +526,7 @@ namespace OrderMemory{
                 sw.Close();
             }
         }
-        void stm() {
+        void ShowMonsters() {
             // チェックボックスの設定
             for (int i = 0; i < registered + 3; i++) {
                 // Turn checkboxes exist only for filled slots.
