@@ -257,25 +257,25 @@ namespace OrderMemory{
             Label[] label = indexLabel;
             label[0] = new Label(){
                 Text = "on/off",
-                Location = new Point(15, 15),
+                Location = new Point(Gap, Gap),
                 Size = new Size(IndexWidth, ButtonHeight),
                 TextAlign = ContentAlignment.MiddleCenter,
             };
             label[1] = new Label(){
                 Text = "モンスターの名前",
-                Location = new Point(ButtonHeight + IndexWidth, 15),
+                Location = new Point(Gap * 2 + IndexWidth, Gap),
                 Size = new Size(DataWidth, ButtonHeight),
                 TextAlign = ContentAlignment.MiddleCenter,
             };
             label[2] = new Label(){
                 Text = "モンスターの種類",
-                Location = new Point(45 + IndexWidth + DataWidth, 15),
+                Location = new Point(Gap * 3 + IndexWidth + DataWidth, Gap),
                 Size = new Size(TypeWidth, ButtonHeight),
                 TextAlign = ContentAlignment.MiddleCenter,
             };
             label[3] = new Label(){
                 Text = "レベル",
-                Location = new Point(60 + IndexWidth + DataWidth + TypeWidth, 15),
+                Location = new Point(Gap * 4 + IndexWidth + DataWidth + TypeWidth, Gap),
                 Size = new Size(lvWidth, ButtonHeight),
                 TextAlign = ContentAlignment.MiddleCenter,
             };
@@ -291,19 +291,19 @@ namespace OrderMemory{
                 // division.
                 cb[i] = new CheckBox(){
                     Text = "",
-                    Location = new Point(15 + IndexWidth/2 - chkw, 45 + LabelCellHeight/2 - chkw + LabelCellHeight * i),
+                    Location = new Point(Gap + IndexWidth/2 - chkw, 45 + LabelCellHeight/2 - chkw + LabelCellHeight * i),
                     Width = Gap
                 };
                 nameTextbox[i] = new TextBox(){ 
-                    Location = new Point(ButtonHeight + IndexWidth, 45 + LabelCellHeight/2 - chkw + LabelCellHeight * i), 
+                    Location = new Point(Gap * 2 + IndexWidth, 45 + LabelCellHeight/2 - chkw + LabelCellHeight * i), 
                     Size = new Size(DataWidth, LabelCellHeight)        
                 };
                 typeCombobox[i] = new ComboBox(){ 
-                    Location = new Point(45 + IndexWidth + DataWidth, 45 + LabelCellHeight/2 - chkw + LabelCellHeight * i), 
+                    Location = new Point(Gap * 3 + IndexWidth + DataWidth, 45 + LabelCellHeight/2 - chkw + LabelCellHeight * i), 
                     Size = new Size(TypeWidth, LabelCellHeight)
                 };
                 lvCombobox[i] = new ComboBox(){ 
-                    Location = new Point(60 + IndexWidth + DataWidth + TypeWidth, 45 + LabelCellHeight/2 - chkw + LabelCellHeight * i), 
+                    Location = new Point(Gap * 4 + IndexWidth + DataWidth + TypeWidth, 45 + LabelCellHeight/2 - chkw + LabelCellHeight * i), 
                     Size = new Size(lvWidth, LabelCellHeight)
                 };
 
@@ -684,10 +684,9 @@ namespace OrderMemory{
                 return;
             }
             // Recovers the cell index from the picture's position, so it must mirror the layout
-            // formula in the constructor. Subtracting ButtonHeight (30) works only because it
-            // equals 2 * Gap. Example: the cell at column 2, row 3 has Left 241 and Top 129,
-            // giving (241 - 30 - 135) / 38 = 2 plus 7 * 114 / 38 = 21, which is index 23.
-            int index = (a.Left - ButtonHeight - LabelWidth)/MapSize + 7 * (a.Top - Gap)/MapSize;
+            // formula in the constructor. Example: the cell at column 2, row 3 has Left 241 and
+            // Top 129, giving (241 - 30 - 135) / 38 = 2 plus 7 * 114 / 38 = 21, which is index 23.
+            int index = (a.Left - Gap * 2 - LabelWidth)/MapSize + 7 * (a.Top - Gap)/MapSize;
             this.MapPic[index].Image = GrayMap;
 
             // モンスターの種類に応じたBitMapを当てはめる
