@@ -254,26 +254,25 @@ namespace OrderMemory{
             int lvWidth = 50;
 
             #region 設定画面
-            Label[] label = indexLabel;
-            label[0] = new Label(){
+            indexLabel[0] = new Label(){
                 Text = "on/off",
                 Location = new Point(Gap, Gap),
                 Size = new Size(IndexWidth, ButtonHeight),
                 TextAlign = ContentAlignment.MiddleCenter,
             };
-            label[1] = new Label(){
+            indexLabel[1] = new Label(){
                 Text = "モンスターの名前",
                 Location = new Point(Gap * 2 + IndexWidth, Gap),
                 Size = new Size(DataWidth, ButtonHeight),
                 TextAlign = ContentAlignment.MiddleCenter,
             };
-            label[2] = new Label(){
+            indexLabel[2] = new Label(){
                 Text = "モンスターの種類",
                 Location = new Point(Gap * 3 + IndexWidth + DataWidth, Gap),
                 Size = new Size(TypeWidth, ButtonHeight),
                 TextAlign = ContentAlignment.MiddleCenter,
             };
-            label[3] = new Label(){
+            indexLabel[3] = new Label(){
                 Text = "レベル",
                 Location = new Point(Gap * 4 + IndexWidth + DataWidth + TypeWidth, Gap),
                 Size = new Size(lvWidth, ButtonHeight),
@@ -479,8 +478,7 @@ namespace OrderMemory{
         void SaveData(object Sender, EventArgs e){
             // The event fires on switching to either tab, but only switching to Main (index 0)
             // applies and saves the settings.
-            int index = this.tbC.SelectedIndex;
-            if (index == 0){
+            if (this.tbC.SelectedIndex == 0){
                 // Placements refer to slot indices, which the data below may change, so the map is
                 // cleared first.
                 oreset();
@@ -519,8 +517,7 @@ namespace OrderMemory{
                 // upward, so empty slots between entries disappear.
                 for (int i = 0; i < registered + 3; i++){
                     if (allnames[i] != null){
-                        string s = allnames[i] + "\t" + typenames[i] + "\t" + lv[i];
-                        sw.WriteLine(s);
+                        sw.WriteLine(allnames[i] + "\t" + typenames[i] + "\t" + lv[i]);
                     }
                 }
                 sw.Close();
@@ -690,11 +687,10 @@ namespace OrderMemory{
             this.MapPic[index].Image = GrayMap;
 
             // モンスターの種類に応じたBitMapを当てはめる
-            int pic = this.selected;
             // Only ids 1 to 7 have a picture, at mnsMap[id - 1]. Id 0 (unknown type) and 100 keep
             // the gray image set just above.
-            if (this.id[pic] > 0 && this.id[pic] <= 7){
-                this.MapPic[index].Image = this.mnsMap[this.id[pic] - 1];
+            if (this.id[this.selected] > 0 && this.id[this.selected] <= 7){
+                this.MapPic[index].Image = this.mnsMap[this.id[this.selected] - 1];
             }
 
             // A cell holds at most one monster, so whoever was already on the clicked cell loses
